@@ -735,11 +735,11 @@ public class GameUIController : MonoBehaviour {
                                 Power.item[j] = Power.item[j + 1];
                                 Power.isact[j] = true;
                                 Power.obj[j] = UIobjects[j];
+                                Power.obj[j].SetActive(true);
                                 Power.filler[j] = Power.obj[j].transform.GetChild(1).GetComponentInChildren<Image>();
                                 Power.obj[j].transform.GetChild(0).GetComponentInChildren<Image>().sprite = Power.obj[j + 1].transform.GetChild(0).GetComponentInChildren<Image>().sprite;
                                 Power.isact[j + 1] = false;
                                 Power.obj[j + 1].SetActive(false);
-                                Power.obj[j].SetActive(true);
                             }
                             else
                                 break;

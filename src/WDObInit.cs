@@ -17,7 +17,7 @@ public class WDObInit : MonoBehaviour {
     /// Spawns a random ground piece each time enough distance has built up and both checks pass.
     /// </summary>
     void Start () {
-        groundscriptWood.stat = 0;
+        groundscript.stat = 0;
         wdobinit = this;
         distance = 0;
         distance1 = transform.position.x;

@@ -48,8 +48,7 @@ public class playerinfo:MonoBehaviour
 
     void Start()
     {
-        // Handlers are attached here and again in showVideo, so each showVideo call adds another
-        // copy and a reward can credit lives more than once.
+        // Handlers are attached once here; showVideo only requests the video.
         rVideo = RewardBasedVideoAd.Instance;
         rVideo.OnAdLoaded+=HandleRewardBasedVideoLoaded;
         rVideo.OnAdFailedToLoad+=HandleRewardBasedVideoFailedToLoad;
@@ -154,11 +153,6 @@ public class playerinfo:MonoBehaviour
           
             try
             {
-                rVideo=RewardBasedVideoAd.Instance;
-                rVideo.OnAdLoaded+=HandleRewardBasedVideoLoaded;
-                rVideo.OnAdFailedToLoad+=HandleRewardBasedVideoFailedToLoad;
-                rVideo.OnAdRewarded+=HandleRewardBasedVideoRewarded;
-                rVideo.OnAdClosed+=HandleRewardBasedVideoClosed;
                 rVideo.LoadAd(CreateAdRequest(),Unitid);
 
             }
