@@ -162,10 +162,10 @@ public static class Scene0
         // ---- ground already in place, scenery ----
         for (float x = -7; x <= 9; x += PieceWidth) Scrolling(Ground("ground", null, x));
         GameObject background = Obj("background", null, 0, 2, typeof(SpriteRenderer));
-        Box(background, 20, 10, 0, 0);
+        Box(background, 20, 10, 0, 0, true);
         Add<optimizeInit2>(background);
         GameObject fog = Obj("fog", null, 0, 0, typeof(SpriteRenderer));
-        Box(fog, 20, 4, 0, 0);
+        Box(fog, 20, 4, 0, 0, true);
         Add<optimizeInitforFog>(fog);
         GameObject sign = Obj("signboard", null, 4, -0.5f);
         var board = Add<signboardScript>(sign);

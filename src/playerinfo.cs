@@ -58,6 +58,15 @@ public class playerinfo:MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        // The video ad outlives the scene, so a reloaded scene must not leave these handlers on it.
+        rVideo.OnAdLoaded-=HandleRewardBasedVideoLoaded;
+        rVideo.OnAdFailedToLoad-=HandleRewardBasedVideoFailedToLoad;
+        rVideo.OnAdRewarded-=HandleRewardBasedVideoRewarded;
+        rVideo.OnAdClosed-=HandleRewardBasedVideoClosed;
+    }
+
     private AdRequest CreateAdRequest ()
     {
         return new AdRequest.Builder()
