@@ -19,7 +19,8 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(output);
         UnityEngine.Random.InitState(7);
-        groundscript.num = 0;
+        // No cliffs for a long way, but in the test that looks for them.
+        groundscript.num = -1000;
         AdService.FailLoads = false;
         Physics2D.IgnoreLayerCollision(0, 20, false);
     }

@@ -82,6 +82,7 @@ public class RunTests : GameTest
     [Fact]
     public void GroundStartsSafeThenBringsCliffsAndIsClearedBehind()
     {
+        groundscript.num = 0;
         Play();
         NoObstacles();
         var seen = new List<GameObject>();
