@@ -8,7 +8,14 @@ namespace UnityEngine
 {
     public class Object
     {
-        [NonSerialized] public string name = "";
+        [NonSerialized] string objectName = "";
+
+        /// <summary>A component's name is its object's name.</summary>
+        public string name
+        {
+            get => this is Component c ? c.gameObject.name : objectName;
+            set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+        }
         [NonSerialized] internal bool destroyed;
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -94,7 +101,7 @@ namespace UnityEngine
     public class Component : Object
     {
         [NonSerialized] internal GameObject go;
-        public GameObject gameObject { get => go; internal set { go = value; name = value.name; } }
+        public GameObject gameObject { get => go; internal set => go = value; }
         public Transform transform => go.transform;
         public string tag => go.tag;
         public T GetComponent<T>() => go.GetComponent<T>();
