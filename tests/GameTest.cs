@@ -59,6 +59,6 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        Directory.Delete(save, true);
+        if (Directory.Exists(save)) Directory.Delete(save, true);
     }
 }

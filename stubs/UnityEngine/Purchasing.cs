@@ -32,15 +32,17 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public string id { get; internal set; }
-        public string storeSpecificId { get; internal set; }
-        public ProductType type { get; internal set; }
+        public ProductDefinition(string id, ProductType type) { this.id = storeSpecificId = id; this.type = type; }
+        public string id { get; }
+        public string storeSpecificId { get; }
+        public ProductType type { get; }
     }
 
     public class Product
     {
-        public ProductDefinition definition { get; internal set; }
-        public bool availableToPurchase { get; internal set; }
+        public Product(ProductDefinition definition) { this.definition = definition; availableToPurchase = true; }
+        public ProductDefinition definition { get; }
+        public bool availableToPurchase { get; }
     }
 
     public class ProductCollection
@@ -68,8 +70,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            var definition = new ProductDefinition { id = id, storeSpecificId = id, type = type };
-            products.all.Add(new Product { definition = definition, availableToPurchase = true });
+            products.all.Add(new Product(new ProductDefinition(id, type)));
             return this;
         }
     }
