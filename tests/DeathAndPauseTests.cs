@@ -64,6 +64,8 @@ public class DeathAndPauseTests : GameTest
     [Fact]
     public void ARewardedVideoCreditsTwoLivesOrReportsANetworkError()
     {
+        // The scene before leaves its playerinfo behind, as a restart does.
+        Start();
         Play(new GameData { life = 1 });
         NoObstacles();
         Die();
@@ -89,13 +91,20 @@ public class DeathAndPauseTests : GameTest
     {
         Play();
         NoObstacles();
-        var saw = new GameObject("saw", typeof(AudioSource), typeof(woodCutterSoundDelay));
+        var saw = new GameObject("saw", typeof(AudioSource));
+        saw.GetComponent<AudioSource>().enabled = false;
+        saw.AddComponent<woodCutterSoundDelay>().delay = 0.5f;
+        var air = new GameObject("air", typeof(AudioSource), typeof(airhurtscript));
+        Run(0.3f);
+        Assert.False(saw.GetComponent<AudioSource>().enabled);
+        Run(0.3f);
+        Assert.True(saw.GetComponent<AudioSource>().enabled);
         Host.Do("key Escape");
         Assert.True(Open("pauseScreen"));
         Assert.Equal(0, Time.timeScale);
         Assert.Contains(AdService.Log, l => l.StartsWith("banner") || l.StartsWith("interstitial"));
         Run(0.1f);
-        Assert.True(saw.GetComponent<AudioSource>().mute);
+        Assert.True(saw.GetComponent<AudioSource>().mute && air.GetComponent<AudioSource>().mute);
         float y = Runner.transform.position.y;
         Host.Do("swipe up");
         Run(0.5f);
@@ -105,7 +114,7 @@ public class DeathAndPauseTests : GameTest
         Host.Do("key Escape");
         Assert.False(Open("pauseScreen"));
         Assert.Equal(1, Time.timeScale);
-        Assert.False(saw.GetComponent<AudioSource>().mute);
+        Assert.False(saw.GetComponent<AudioSource>().mute || air.GetComponent<AudioSource>().mute);
         Assert.Empty(AdService.Banners);
         Host.Do("swipe up");
         Assert.True(charscript.sndjump);

@@ -111,11 +111,13 @@ public class RunTests : GameTest
         Transform background = GameObject.Find("background").transform;
         Transform fog = GameObject.Find("fog").transform;
         float camX = GameObject.Find("Main Camera").transform.position.x;
+        float cloud = GameObject.Find("cloud").transform.position.x;
         background.position = new Vector3(camX - 30, 2, 0);
         fog.position = new Vector3(camX - 30, 0, 0);
         Run(1.1f);
         Assert.Equal(camX + 10, background.position.x, 3);
         Assert.Equal(camX + 10, fog.position.x, 3);
+        Assert.Equal(cloud - 1.1f, GameObject.Find("cloud").transform.position.x, 2);
         Assert.Equal("99 MILES", GameObject.Find("miles").GetComponent<TextMesh>().text);
         Assert.Equal(9, GameObject.Find("miles").GetComponent<Renderer>().sortingOrder);
         float tilt = GameObject.Find("board").transform.rotation.eulerAngles.z;
