@@ -54,7 +54,6 @@ namespace UnityEngine
     {
         // Kept as Euler angles in degrees; nothing here rotates geometry.
         public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) =>
             new Quaternion { eulerAngles = new Vector3(Wrap(x), Wrap(y), Wrap(z)) };
         static float Wrap(float a) => ((a % 360) + 360) % 360;
