@@ -83,8 +83,7 @@ namespace UnityEngine
         }
 
         /// <summary>The live components of a type on active objects of the scene.</summary>
-        public static IEnumerable<T> Components<T>() =>
-            SceneObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
+        public static IEnumerable<T> Components<T>() => SceneObjects().SelectMany(o => o.components.OfType<T>());
 
         /// <summary>One frame of dt seconds of real time.</summary>
         public static void Frame(float dt)
@@ -149,10 +148,11 @@ namespace UnityEngine
             roots.Add(go);
         }
 
-        internal static IEnumerable<GameObject> SceneObjects()
+        /// <summary>The active objects of the scene, parents before children.</summary>
+        internal static List<GameObject> SceneObjects()
         {
             var all = new List<GameObject>();
-            foreach (GameObject root in roots.ToList()) Collect(root, all, false);
+            foreach (GameObject root in roots.ToList()) Collect(root, all, true);
             return all;
         }
 
@@ -163,12 +163,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, into, activeOnly);
         }
 
-        static List<MonoBehaviour> Scripts()
-        {
-            var objects = new List<GameObject>();
-            foreach (GameObject root in roots.ToList()) Collect(root, objects, true);
-            return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-        }
+        static List<MonoBehaviour> Scripts() => Components<MonoBehaviour>().ToList();
 
         internal static void Activated(GameObject go)
         {

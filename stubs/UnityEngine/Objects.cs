@@ -95,7 +95,7 @@ namespace UnityEngine
 
         /// <summary>Finds an active object in the scene by name.</summary>
         public static GameObject Find(string name) =>
-            Engine.SceneObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            Engine.SceneObjects().FirstOrDefault(o => o.name == name);
     }
 
     public class Component : Object

@@ -147,14 +147,15 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> all = Colliders();
+            Dictionary<Collider2D, Rigidbody2D> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody);
             foreach (Rigidbody2D body in Engine.Components<Rigidbody2D>().ToList())
             {
                 body.velocity += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
-                foreach (Collider2D own in all.Where(c => !c.isTrigger && c.attachedRigidbody == body))
+                foreach (Collider2D own in all.Where(c => !c.isTrigger && bodyOf[c] == body))
                     foreach (Collider2D other in all)
                     {
-                        if (other.isTrigger || other.attachedRigidbody == body || !Meet(own, other)) continue;
+                        if (other.isTrigger || bodyOf[other] == body || !Meet(own, other)) continue;
                         if (!Overlap(own, other, out Vector2 depth)) continue;
                         Vector2 away = own.Center - other.Center;
                         if (depth.x < depth.y)
@@ -173,10 +174,10 @@ namespace UnityEngine
             }
 
             var now = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
-            foreach (Collider2D a in all.Where(c => c.attachedRigidbody != null))
+            foreach (Collider2D a in all.Where(c => bodyOf[c] != null))
                 foreach (Collider2D b in all)
                 {
-                    if (a == b || !(a.isTrigger || b.isTrigger) || a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (a == b || !(a.isTrigger || b.isTrigger) || bodyOf[a] == bodyOf[b]) continue;
                     if (!Meet(a, b) || !Overlap(a, b, out _)) continue;
                     var pair = a.GetHashCode() < b.GetHashCode()
                         ? new KeyValuePair<Collider2D, Collider2D>(a, b) : new KeyValuePair<Collider2D, Collider2D>(b, a);
