@@ -18,6 +18,7 @@ public class WDObInit : MonoBehaviour {
     /// </summary>
     void Start () {
         groundscript.stat = 0;
+        groundscript.num = 0;
         wdobinit = this;
         distance = 0;
         distance1 = transform.position.x;

@@ -102,8 +102,8 @@ public class groundscript:MonoBehaviour
     void Start()
     {
        groundsafelimit=6;
-       // num counts every ground piece and never resets in this code, so the safe start only
-       // covers the first pieces.
+       // num counts the run's ground pieces (WDObInit resets it), so each run starts on
+       // ordinary pieces.
        num++;
        mainscript=GameObject.Find("mainscript").GetComponent<mainfile>();
        StartCoroutine(setUpdate());

@@ -19,8 +19,6 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(output);
         UnityEngine.Random.InitState(7);
-        // No cliffs for a long way, but in the test that looks for them.
-        groundscript.num = -1000;
         AdService.FailLoads = false;
         Physics2D.IgnoreLayerCollision(0, 20, false);
     }
@@ -37,12 +35,13 @@ public abstract class GameTest : IDisposable
         Engine.OpenedUrls.Clear();
     }
 
-    /// <summary>Starts the game and taps to play until the runner has arrived.</summary>
+    /// <summary>Starts the game and taps to play until the runner has arrived, with no cliffs ahead.</summary>
     protected void Play(GameData saved = null)
     {
         Start(saved);
         Press("GameUIController.tapToPlay");
         Run(2.5f);
+        NoCliffs();
     }
 
     protected static void Run(float seconds) => Host.Run(seconds);
@@ -52,6 +51,9 @@ public abstract class GameTest : IDisposable
     protected static GameUIController UI => GameObject.Find("Canvas").GetComponent<GameUIController>();
     protected static charscript Runner => charscript.script;
     protected static Rigidbody2D Body => Runner.GetComponent<Rigidbody2D>();
+
+    /// <summary>Once play has begun, keeps the ground free of cliffs for a long way.</summary>
+    protected static void NoCliffs() => groundscript.num = -1000;
 
     /// <summary>Keeps the runner clear of obstacles, as the shield does.</summary>
     protected static void NoObstacles() => Physics2D.IgnoreLayerCollision(0, 19, true);

@@ -8,9 +8,11 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void RestartSavesAndGoesToTheMenuOrStraightIntoPlay()
+    public void RestartSavesAndGoesToTheMenuOrStraightIntoPlayOnSafeGround()
     {
-        Play();
+        Start();
+        Press("GameUIController.tapToPlay");
+        Run(6);
         playerinfo.data.life = 8;
         Press("GameUIController.restartLevel", "true");
         Run(0.5f);
@@ -19,10 +21,11 @@ public class MenuTests : GameTest
         Assert.False(Open("CHARACTER"));
 
         Press("GameUIController.restartLevel", "false");
-        Run(2.5f);
+        Run(4);
         Assert.False(Open("menu"));
         Assert.True(Open("gameplay"));
         Assert.False(playerinfo.data.autoplay);
+        Assert.DoesNotContain(Engine.Components<sidemovement>(), s => s.name.StartsWith("cliff"));
     }
 
     [Fact]

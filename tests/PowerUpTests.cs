@@ -91,6 +91,8 @@ public class PowerUpTests : GameTest
         NoObstacles();
         Press("GameUIController.tapToPlay");
         while (!Open("gameplay")) Run(Engine.FixedStep);
+        Run(Engine.FixedStep);
+        NoCliffs();
         Run(11.9f);
         Assert.Null(GameObject.Find("pickup(Clone)"));
         Run(0.2f);

@@ -82,9 +82,9 @@ public class RunTests : GameTest
     [Fact]
     public void GroundStartsSafeThenBringsCliffsAndIsClearedBehind()
     {
-        groundscript.num = 0;
-        Play();
+        Start();
         NoObstacles();
+        Press("GameUIController.tapToPlay");
         var seen = new List<GameObject>();
         for (int i = 0; i < 600; i++)
         {
