@@ -89,7 +89,8 @@ public static class Host
     {
         foreach (Text t in Engine.Components<Text>().Where(t => t.enabled))
             Console.WriteLine("text " + t.gameObject.name + ": " + t.text);
-        string[] panels = { "menu", "gameplay", "store", "settings", "about", "pauseScreen", "reviveScreen", "buyLivesPrompt", "noAdsButton", "heartbeat", "highscore" };
+        string[] panels = { "menu", "gameplay", "store", "settings", "about", "pauseScreen", "reviveScreen", "buyLivesPrompt", "noAdsButton", "heartbeat", "highscore",
+            "musicOn", "effectsOn", "vibrationOn" };
         Console.WriteLine("open: " + string.Join(" ", panels.Where(p => GameObject.Find(p) != null)));
         GameObject ch = GameObject.Find("CHARACTER");
         if (ch != null)

@@ -58,6 +58,9 @@ public class GameUIController : MonoBehaviour {
             highscoreText.text = playerinfo.data.highscore + "";
         }
 
+        music.SetActive(playerinfo.data.music);
+        efx.SetActive(playerinfo.data.efx);
+        vibration.SetActive(playerinfo.data.vibration);
         tapToPlayVal = true;
         bonus1 = bonus2 = 0;
         x2img = x2.GetComponent<Image>();

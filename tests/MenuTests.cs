@@ -42,6 +42,9 @@ public class MenuTests : GameTest
         GameData saved = DataSaver.getData();
         Assert.False(saved.music || saved.efx || saved.vibration);
 
+        Start();
+        Press("GameUIController.invokeWindows", "1");
+        Assert.False(Open("musicOn") || Open("effectsOn") || Open("vibrationOn"));
         Press("GameUIController.sound", "0");
         Assert.True(Open("musicOn"));
         Assert.Equal(1, GameObject.Find("Canvas").GetComponents<AudioSource>()[1].volume);
