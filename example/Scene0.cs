@@ -8,7 +8,9 @@ using UnityEngine.UI;
 public static class Scene0
 {
     public const int Magnet = 8, Destroyer = 9;
-    const float PieceWidth = 2, Scroll = 0.04f;
+    // A ground box is a little wider than the spacing, so that neighbours overlap: a new piece
+    // starts up to a frame's movement right of the last one's end, more as the run speeds up.
+    const float PieceWidth = 2, GroundWidth = 2.3f, Scroll = 0.04f;
 
     /// <summary>Layer names and the contacts that Unity's physics settings would switch off.</summary>
     public static void SetLayers()
@@ -68,7 +70,7 @@ public static class Scene0
     {
         GameObject g = Obj(name, parent, x, 0);
         g.layer = 15;
-        Box(g, PieceWidth, 4, 0, -3);
+        Box(g, GroundWidth, 4, 0, -3);
         return g;
     }
 
@@ -109,7 +111,7 @@ public static class Scene0
 
         GameObject seed = Engine.Prefab(Obj("groundSeed", null, 0, 0));
         seed.layer = 15;
-        Box(seed, PieceWidth, 4, 0, -3);
+        Box(seed, GroundWidth, 4, 0, -3);
         var gs = Add<groundscript>(seed);
         gs.ordinary = ordinary;
         gs.bidge = bridge;

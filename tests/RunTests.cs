@@ -66,7 +66,9 @@ public class RunTests : GameTest
         Host.Do("swipe down");
         Assert.Contains("jumpslide", moves);
         Run(2);
-        Assert.True(charscript.grounded);
+        // Ground pieces meet: on flat ground no frame leaves the runner without ground.
+        for (int i = 0; i < 150; i++, Run(Host.FrameTime))
+            Assert.True(charscript.grounded);
 
         Runner.health = 50;
         Host.Do("swipe up");
