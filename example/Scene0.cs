@@ -97,7 +97,7 @@ public static class Scene0
         Box(middle, PieceWidth, 1.6f, 0, -4.5f, true);
         GameObject island = Obj("island", middle, 0, -1.5f);
         island.layer = 15;
-        Box(island, 0.8f, 1, 0, 0);
+        Box(island, 0.5f, 1, 0, 0);
         GameObject pit = Obj("cliffdetect", middle, 0, -2.6f);
         pit.layer = 21;
         Box(pit, PieceWidth, 2, 0, 0, true);

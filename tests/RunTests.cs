@@ -102,6 +102,13 @@ public class RunTests : GameTest
         Assert.Equal("cliffEdge(Clone)", names[cliff + 1]);
         float height = seen[cliff].transform.position.y;
         Assert.InRange(height, -0.4f, 0.55f);
+        // The pit's gaps on either side of its island (the piece's first child) let the runner fall through.
+        BoxCollider2D island = seen[cliff].transform.GetChild(0).GetComponent<BoxCollider2D>();
+        float Left(BoxCollider2D b) => b.transform.position.x + b.offset.x - b.size.x / 2;
+        float Right(BoxCollider2D b) => Left(b) + b.size.x;
+        float runner = 2 * Runner.collider.radius;
+        Assert.True(Left(island) - Right(seen[cliff - 1].GetComponent<BoxCollider2D>()) > runner);
+        Assert.True(Left(seen[cliff + 1].GetComponent<BoxCollider2D>()) - Right(island) > runner);
         float camX = GameObject.Find("Main Camera").transform.position.x;
         Assert.DoesNotContain(Engine.Components<sidemovement>(), s => s.transform.position.x < camX - 10);
     }
