@@ -672,6 +672,11 @@ public class GameUIController : MonoBehaviour {
     /// </summary>
     void cancelPrevious(int i)
     {
+        // Speed run and x2 both grant double score, so it stays on while another slot holds either.
+        bool doubleLeft = false;
+        for (int j = 0; j < 3; j++)
+            if (j != i && Power.isact[j] && (Power.item[j] == 3 || Power.item[j] == 4))
+                doubleLeft = true;
         if (Power.item[i] == 0)
         {
             Physics2D.IgnoreLayerCollision(0, 19, false);
@@ -692,11 +697,11 @@ public class GameUIController : MonoBehaviour {
             charscript.script.velocityVal = 0;
             charscript.script.velocityValinc = false;
             charscript.script.speedRun = true;
-            charscript.script.doublescore = false;
+            charscript.script.doublescore = doubleLeft;
         }
         if (Power.item[i] == 4)
         {
-            charscript.script.doublescore = false;
+            charscript.script.doublescore = doubleLeft;
         }
         if (Power.item[i] == 5)
         {

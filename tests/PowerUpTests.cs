@@ -28,6 +28,7 @@ public class PowerUpTests : GameTest
         Assert.Equal("magnet", Slot(0));
         Assert.Equal(2.8f, Runner.magnet.GetComponent<CircleCollider2D>().radius);
         Collect("x2power");
+        Collect("SpeedRun");
         Assert.True(Runner.doublescore);
         Run(4);
         Assert.Equal(2 / 6f, Fill(0), 1);
@@ -35,6 +36,8 @@ public class PowerUpTests : GameTest
         Assert.Equal("x2power", Slot(0));
         Assert.Null(Slot(1));
         Assert.Equal(0.4f, Runner.magnet.GetComponent<CircleCollider2D>().radius);
+        // Speed run has ended too, but x2 still doubles the score.
+        Assert.False(Runner.velocityValinc);
         Assert.True(Runner.doublescore);
         Run(2);
         Assert.Null(Slot(0));
