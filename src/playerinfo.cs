@@ -127,6 +127,9 @@ public class playerinfo:MonoBehaviour
         {
             string Unitid="INTERSTITIAL_AD_UNIT_ID";
 
+            // The previous interstitial is destroyed first so only one is alive at a time.
+            if(interstitial1!=null)
+                interstitial1.Destroy();
             interstitial1=new InterstitialAd(Unitid);
             interstitial1.OnAdLoaded+=HandleInterstitialLoaded;
 

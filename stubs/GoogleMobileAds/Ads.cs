@@ -81,6 +81,12 @@ namespace GoogleMobileAds.Api
         }
 
         public void Show() { AdService.Record("interstitial " + unitId + " shown"); }
+
+        public void Destroy()
+        {
+            OnAdLoaded = null;
+            AdService.Record("interstitial " + unitId + " destroyed");
+        }
     }
 
     public class RewardBasedVideoAd
