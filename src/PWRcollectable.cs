@@ -4,7 +4,7 @@ public class PWRcollectable : MonoBehaviour {
     public Transform chara, chara2;
     bool magnetforce;
     public int energyval;
-    GameUIController charac;
+    GameUIController GameUI;
     float magnetforceValue;
     // Use this for initialization
     void Start ()
@@ -14,7 +14,7 @@ public class PWRcollectable : MonoBehaviour {
         magnetforceValue = 0;
         chara = GameObject.Find("Canvas").transform;
         chara2 = GameObject.Find("CHARACTER").transform;
-        charac = chara.gameObject.GetComponent<GameUIController>();
+        GameUI = chara.gameObject.GetComponent<GameUIController>();
     }
     void Update()
     {
@@ -23,7 +23,7 @@ public class PWRcollectable : MonoBehaviour {
             magnetforceValue += 0.5f * Time.deltaTime;
             // Pull speed grows by 0.5 per second, so a magnetised item accelerates toward the
             // character.
-            transform.parent.position = Vector2.MoveTowards((Vector2)transform.parent.position, (Vector2)chara2.position, magnetforceValue);
+            transform.parent.position = Vector2.MoveTowards(transform.parent.position, chara2.position, magnetforceValue);
         }
 
     }
@@ -34,74 +34,74 @@ public class PWRcollectable : MonoBehaviour {
 
     public void react()
     {
-        string objecttagname = gameObject.name;
+        string objectname = gameObject.name;
         // The pickup type is read from the spawned object's name, so prefab names must match these
         // strings exactly.
-        if (objecttagname == "energyDots(Clone)")//if the collider is a energy point
+        if (objectname == "energyDots(Clone)")//if the collider is a energy point
         {
-            charac.powerupUpgrade(energyval);
+            GameUI.powerupUpgrade(energyval);
         }
-        else if (objecttagname == "shield(Clone)")
-        {
-            playerinfo.pwrcollected++;
-            charac.generate(0);
-        }
-        else if (objecttagname == "magnet(Clone)")
+        else if (objectname == "shield(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.generate(1);
+            GameUI.generate(0);
         }
-        else if (objecttagname == "BandAid(Clone)")
+        else if (objectname == "magnet(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.generate(2);
+            GameUI.generate(1);
         }
-        else if (objecttagname == "SpeedRun(Clone)")
+        else if (objectname == "BandAid(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.generate(3);
+            GameUI.generate(2);
         }
-        else if (objecttagname == "x2power(Clone)")
+        else if (objectname == "SpeedRun(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.generate(4);
+            GameUI.generate(3);
         }
-        else if (objecttagname == "doublejump(Clone)")
+        else if (objectname == "x2power(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.generate(5);
+            GameUI.generate(4);
         }
-        else if (objecttagname == "collectable(Clone)")
+        else if (objectname == "doublejump(Clone)")
+        {
+            playerinfo.pwrcollected++;
+            GameUI.generate(5);
+        }
+        else if (objectname == "collectable(Clone)")
         {
             playerinfo.pwrcollected++;
             playerinfo.data.life++;
-            charac.imageanim(7);
-            charac.playPowercatch();
-            charac.powerupUpgrade2(5);
+            GameUI.imageanim(7);
+            GameUI.playPowercatch();
+            GameUI.powerupUpgrade2(5);
         }
-        else if (objecttagname == "life(Clone)")
+        else if (objectname == "life(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.imageanim(8);
-            charac.norhealthupdate(100);
-            charac.powerupUpgrade2(5);
+            GameUI.imageanim(8);
+            GameUI.norhealthupdate(100);
+            GameUI.powerupUpgrade2(5);
         }
-        else if (objecttagname == "mysteryBox(Clone)")
+        else if (objectname == "mysteryBox(Clone)")
         {
             playerinfo.pwrcollected++;
             // Picks any of power-ups 0 to 5; the upper bound of the int Range is exclusive.
-            charac.generate(UnityEngine.Random.Range(0, 6));
+            GameUI.generate(UnityEngine.Random.Range(0, 6));
         }
-        else if (objecttagname == "score(Clone)")
+        else if (objectname == "score(Clone)")
         {
             playerinfo.pwrcollected++;
-            charac.powerupUpgrade2(50);
-            charac.imageanim(6);
-            charac.playPowercatch();
+            GameUI.powerupUpgrade2(50);
+            GameUI.imageanim(6);
+            GameUI.playPowercatch();
         }
         else
         {
-            Debug.Log("no match with powerups : " + objecttagname);
+            Debug.Log("no match with powerups : " + objectname);
         }
     }
 }
