@@ -8,10 +8,10 @@ public class storepanelscript : MonoBehaviour {
     public GameObject[] durationText = new GameObject[6];
     public GameObject[] duration = new GameObject[5];
     public Text ErrorText, scoreText;
-    GameData neww;
+    GameData data;
     // Use this for initialization
     void Start () {
-        neww = playerinfo.data;
+        data = playerinfo.data;
         scoreUpdate();
         StartCoroutine(updatefunction());
         for (int i = 0; i < 6; i++)
@@ -56,7 +56,7 @@ public class storepanelscript : MonoBehaviour {
     public void check(int i)
     {
         // Five upgrades is the cap; at that point the plus button and the cost are hidden.
-        if (neww.duration[i] >= 5)
+        if (data.duration[i] >= 5)
         {
             durationPlus[i].SetActive(false);
             durationText[i].SetActive(false);
