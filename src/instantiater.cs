@@ -29,7 +29,7 @@ public class instantiater : MonoBehaviour {
 
      if(!Physics2D.Linecast(transform.position,endI.position,1<<15))
        {
-        GameObject sdf=(GameObject)Instantiate(obj,new Vector2(transform.position.x,
+        Instantiate(obj,new Vector2(transform.position.x,
                                         0),transform.rotation);
        }
 
