@@ -12,13 +12,12 @@ public class optimizeInitforFog : MonoBehaviour
 		UnityEngine.Object.Destroy(base.GetComponent<BoxCollider2D>());
 		this.halfsize = this.size / 2f * this.scale;
 		this.campos = GameObject.Find("Main Camera").GetComponent<Transform>();
-		int num = this.val;
-		if (num == 0)
+		if (this.val == 0)
 		{
 			base.StartCoroutine(this.IUpdate0());
 			return;
 		}
-		if (num != 1)
+		if (this.val != 1)
 		{
 			return;
 		}
@@ -31,7 +30,7 @@ public class optimizeInitforFog : MonoBehaviour
 		{
 			if (base.transform.position.x + this.halfsize < this.campos.position.x - 8f)
 			{
-				base.transform.rotation = Quaternion.Euler((float)(UnityEngine.Random.Range(0, 2) * 180), (float)(UnityEngine.Random.Range(0, 2) * 180), (float)(UnityEngine.Random.Range(0, 2) * 180));
+				base.transform.rotation = Quaternion.Euler(UnityEngine.Random.Range(0, 2) * 180, UnityEngine.Random.Range(0, 2) * 180, UnityEngine.Random.Range(0, 2) * 180);
 				base.transform.position += new Vector3(2f * this.size * this.scale, 0f, 0f);
 				this.spriteR.color = new Color(1f, 1f, 1f, UnityEngine.Random.Range(0.355f, 1f));
 			}
@@ -45,7 +44,7 @@ public class optimizeInitforFog : MonoBehaviour
 		{
 			if (base.transform.position.x + this.halfsize < this.campos.position.x - 8f)
 			{
-				base.transform.rotation = Quaternion.Euler((float)(UnityEngine.Random.Range(0, 2) * 180), (float)(UnityEngine.Random.Range(0, 2) * 180), (float)(UnityEngine.Random.Range(0, 2) * 180));
+				base.transform.rotation = Quaternion.Euler(UnityEngine.Random.Range(0, 2) * 180, UnityEngine.Random.Range(0, 2) * 180, UnityEngine.Random.Range(0, 2) * 180);
 				base.transform.position += new Vector3(2f * this.size * this.scale, 0f, 0f);
 			}
 			yield return new WaitForSeconds(1f);
