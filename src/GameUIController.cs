@@ -75,7 +75,7 @@ public class GameUIController : MonoBehaviour {
         chance = 1;
         mainscript = GameObject.Find("Main Camera").transform.GetChild(0).gameObject.GetComponent<mainfile>();
         // Keeps the screen awake during play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Power = new power();
         globalTime = 0;
         chartransform = charcter.transform;
@@ -608,7 +608,7 @@ public class GameUIController : MonoBehaviour {
         Power.isact[pos] = true;
         Power.obj[pos] = UIobjects[pos];
         Power.obj[pos].SetActive(true);
-        Power.item[pos] = (int)no;
+        Power.item[pos] = no;
         Power.filler[pos] = Power.obj[pos].transform.GetChild(1).GetComponentInChildren<Image>();
         Power.obj[pos].transform.GetChild(0).GetComponentInChildren<Image>().sprite = powerUpsIcon[no];
         if (no == 0)

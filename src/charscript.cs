@@ -84,7 +84,7 @@ public class charscript : MonoBehaviour
 	{
 		if (playerinfo.data.efx)
 		{
-			this.step[4].volume = 3f * ((float)vol / 10f);
+			this.step[4].volume = 3f * (vol / 10f);
 			this.step[4].Play();
 		}
 	}

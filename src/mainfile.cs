@@ -15,7 +15,7 @@ public class mainfile : MonoBehaviour
       distanceAdder=0;
       MainFile=this;
       // Keeps the screen awake during play.
-      Screen.sleepTimeout=(int)SleepTimeout.NeverSleep;
+      Screen.sleepTimeout=SleepTimeout.NeverSleep;
     }
     
     void FixedUpdate()
