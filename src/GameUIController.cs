@@ -415,7 +415,7 @@ public class GameUIController : MonoBehaviour {
     /// Death sequence: fades the sprite by about 1 per real second while spawning particles, then
     /// freezes time and shows the revive screen.
     /// </summary>
-    public System.Collections.IEnumerator SavemeEnum(bool save)
+    public IEnumerator SavemeEnum(bool save)
     {
         healthIndic.GetComponent<touchInputScript>().enabled = false;
         heartbeat.SetActive(false);
@@ -433,7 +433,6 @@ public class GameUIController : MonoBehaviour {
         }
         Physics2D.IgnoreLayerCollision(0, 19, true);
         Physics2D.IgnoreLayerCollision(0, 22, true);
-        k = 1;
         while (sprite1.color.a > 0)
         {
             k -= Time.deltaTime;
