@@ -79,8 +79,7 @@ public static class DataSaver
             return info;
         }
         Debug.Log("FILES DOESNOT EXIST");
-        GameData infof=new GameData();
-        return infof;
+        return new GameData();
     }
 
     sealed class GameDataBinder:SerializationBinder
